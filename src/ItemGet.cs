@@ -108,6 +108,14 @@ public class ItemGet : MonoBehaviour
             Debug.Log("当前MP最大值提升40");
         }
     }
+    public void OnTriggerEnter2D(Collider2D other)
+    {
+        // Touching the ship applies the pickup.
+        if (other.tag == "Player")
+        {
+            Gongneng();
+        }
+    }
     //功能
     public void Gongneng()
     {
@@ -149,6 +157,7 @@ public class ItemGet : MonoBehaviour
                 G_V_C.skillTime++;
                 G_V_C.gasV++;
                 G_V_C.gemOneceV++;
+                MpTotalUp(G_V_C.gemOneceV);
                 gamecontroller.GemSingleText(1);
                 Instantiate(gasUI, transform.position, Quaternion.identity);
                 Destroy(gameObject);
@@ -162,6 +171,7 @@ public class ItemGet : MonoBehaviour
                 G_V_C.skillTime = G_V_C.skillTime + 5;
                 G_V_C.gasV = G_V_C.gasV + 5;
                 G_V_C.gemOneceV = G_V_C.gemOneceV + 5;
+                MpTotalUp(G_V_C.gemOneceV);
                 gamecontroller.GemSingleText(5);
                 Instantiate(gasUI, transform.position, Quaternion.identity);
                 Destroy(gameObject);
