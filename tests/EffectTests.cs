@@ -104,12 +104,14 @@ public class EffectTests
         var ui = Level.Make("Label");
         var trail = ui.AddComponent<TrailCengji>();
         trail.order = 7;
-        Engine.Add(ui);
+        var exhaust = Level.Effect("Exhaust", 0);
+        exhaust.transform.parent = Find("Ship").transform;
+        Engine.Add(ui, exhaust);
         Seconds(1 / 60f);
         Assert.True(ui.GetComponent<Canvas>().overrideSorting);
         Assert.Equal(7, ui.GetComponent<Canvas>().sortingOrder);
-        Assert.All(Find("Ship").GetComponentsInChildren<Renderer>(), r => Assert.Equal(5, r.sortingOrder));
-        Assert.Equal(2, Find("Ship").GetComponentsInChildren<Renderer>().Length);
+        Assert.Equal(5, Find("Ship").GetComponent<Renderer>().sortingOrder);
+        Assert.Equal(5, exhaust.GetComponent<Renderer>().sortingOrder);
     }
 
     [Fact]

@@ -110,7 +110,9 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public T[] GetComponentsInChildren<T>() => Engine.Tree(this).SelectMany(g => g.components.OfType<T>()).ToArray();
+        /// <summary>This object's and its active children's components of that type.</summary>
+        public T[] GetComponentsInChildren<T>() =>
+            Engine.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 
         public T AddComponent<T>() where T : Component, new()
         {
