@@ -91,30 +91,33 @@ public static class Level
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         var numbers = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out var n) ? n : float.NaN).ToArray();
-        if (words.Length == 0 || numbers.Any(float.IsNaN))
-        {
-            Console.WriteLine("cannot read: " + line);
-        }
-        else if ((words[0] == "down" || words[0] == "move") && numbers.Length == 2)
+        bool readable = words.Length > 0 && !numbers.Any(float.IsNaN);
+        if (readable && (words[0] == "down" || words[0] == "move") && numbers.Length == 2)
         {
             Input.mouseHeld |= words[0] == "down";
             Input.mousePosition = new Vector3(numbers[0], numbers[1], 0);
         }
-        else if (words[0] == "up" && numbers.Length == 0)
+        else if (readable && words[0] == "up" && numbers.Length == 0)
         {
             Input.mouseHeld = false;
         }
-        else if (words[0] == "wait" && numbers.Length == 1)
+        else if (readable && words[0] == "wait" && numbers.Length == 1)
         {
-            for (int i = 0; i < Math.Round(numbers[0] / Frame); i++)
-            {
-                Engine.Step(Frame);
-            }
+            Wait(numbers[0]);
             Report();
         }
         else
         {
             Console.WriteLine("cannot read: " + line);
+        }
+    }
+
+    /// <summary>Plays seconds at 60 frames a second.</summary>
+    public static void Wait(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds / Frame); i++)
+        {
+            Engine.Step(Frame);
         }
     }
 

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -36,13 +35,7 @@ static class Play
         Seconds(1.7f);
     }
 
-    public static void Seconds(float seconds)
-    {
-        for (int i = 0; i < Math.Round(seconds / Frame); i++)
-        {
-            Engine.Step(Frame);
-        }
-    }
+    public static void Seconds(float seconds) => Level.Wait(seconds);
 
     public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(g => g.name == name);
 
