@@ -198,9 +198,9 @@ public class ItemGet : MonoBehaviour
                 break;
 
             case ItemGet.ItemStyle.randomItem:
-                // The int overload of Random.Range excludes the upper bound, so num is 1 to 9
+                // The int overload of Random.Range excludes the upper bound, so num is 1 to 12
                 // inclusive.
-                int num = UnityEngine.Random.Range(1, 10);
+                int num = UnityEngine.Random.Range(1, 13);
                 // Each number maps to the same fire rate as the matching itemN case, so a random
                 // pickup behaves like that fixed weapon.
                 if (num == 1)

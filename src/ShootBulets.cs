@@ -185,15 +185,15 @@ public class ShootBulets : MonoBehaviour
     {
         if (isRateGoble)
         {
-            if (G_V_C.isRateUp && rate == gongSu)
+            if (G_V_C.isRateUp)
             {
-                // Character 16: interval is 0.3 × (1/level + 0.3). Level 1 gives 0.39 and level 2
-                // gives 0.24; rate-up multiplies by 0.75.
-                rate = 0.3f * (1f / (G_V_C.equiment1Lv) + 0.3f) * 0.75f;
+                // Character 16: interval is 0.3 × (1/level + 0.3), level 0 counting as 1. Level 1
+                // gives 0.39 and level 2 gives 0.24; rate-up multiplies by 0.75.
+                rate = 0.3f * (1f / Mathf.Max(1, G_V_C.equiment1Lv) + 0.3f) * 0.75f;
             }
             else
             {
-                rate = 0.3f * (1f / (G_V_C.equiment1Lv) + 0.3f);
+                rate = 0.3f * (1f / Mathf.Max(1, G_V_C.equiment1Lv) + 0.3f);
             }
         }
     }

@@ -104,7 +104,7 @@ public class UnitStateProperty : MonoBehaviour
             isDead = true;
             spreteRenderer.color = new Color(1, 0, 0, 1);
             Instantiate(siwangBaozhaObj, transform.position, Quaternion.identity);
-            if (rollDropG <= dropGoldsPr && dropN!=0)
+            if (rollDropG <= dropGoldsPr && dropGoldsPr!=0 && dropN!=0)
             {
                 for (int i = 0; i < dropN; i++)
                 {

@@ -135,6 +135,14 @@ public class ShipTests
         G_V_C.equiment1Lv = 1;
         Seconds(0.1f);
         Near(0.39f, gun.rate, 0.001f);
+
+        // Rate-up holds for character 16, and level 0 counts as level 1.
+        Fresh();
+        G_V_C.characterId = 16;
+        G_V_C.equiment1Lv = 0;
+        G_V_C.isRateUp = true;
+        StartLevel();
+        Near(0.2925f, Find("Gun").GetComponent<ShootBulets>().rate, 0.001f);
     }
 
     [Fact]

@@ -147,6 +147,8 @@ namespace UnityEngine
         internal const float Rad2Deg = 57.29578f;
 
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
+
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public static class Random
