@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ItemGet : MonoBehaviour
 {
-    public ItemGet.ItemStyle itemStyle;
+    public ItemStyle itemStyle;
 
     GameObject ziPowerUp;
     public GameObject ziPowerUpCn;
@@ -123,7 +123,7 @@ public class ItemGet : MonoBehaviour
         // source, so the clip keeps playing after the pickup is gone.
         switch (itemStyle)
         {
-            case ItemGet.ItemStyle.powerAdd:
+            case ItemStyle.powerAdd:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetPower, transform.position);
@@ -147,7 +147,7 @@ public class ItemGet : MonoBehaviour
                 }
                 Destroy(gameObject);
                 break;
-            case ItemGet.ItemStyle.gasAdd:
+            case ItemStyle.gasAdd:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetGas, transform.position);
@@ -162,7 +162,7 @@ public class ItemGet : MonoBehaviour
                 Instantiate(gasUI, transform.position, Quaternion.identity);
                 Destroy(gameObject);
                 break;
-            case ItemGet.ItemStyle.gasAdd5:
+            case ItemStyle.gasAdd5:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetGas5, transform.position);
@@ -178,7 +178,7 @@ public class ItemGet : MonoBehaviour
                 break;
 
 
-            case ItemGet.ItemStyle.boomAdd:
+            case ItemStyle.boomAdd:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetBoom, transform.position);
@@ -197,7 +197,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 break;
 
-            case ItemGet.ItemStyle.randomItem:
+            case ItemStyle.randomItem:
                 // The int overload of Random.Range excludes the upper bound, so num is 1 to 12
                 // inclusive.
                 int num = UnityEngine.Random.Range(1, 13);
@@ -263,7 +263,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 break;
 
-            case ItemGet.ItemStyle.item1:
+            case ItemStyle.item1:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -277,7 +277,7 @@ public class ItemGet : MonoBehaviour
                 // end of the frame, so the line still executes.
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item2:
+            case ItemStyle.item2:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -287,7 +287,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item3:
+            case ItemStyle.item3:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -297,7 +297,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item4:
+            case ItemStyle.item4:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -307,7 +307,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item5:
+            case ItemStyle.item5:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -317,7 +317,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item6:
+            case ItemStyle.item6:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -327,7 +327,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item7:
+            case ItemStyle.item7:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -337,7 +337,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item8:
+            case ItemStyle.item8:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -347,7 +347,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item9:
+            case ItemStyle.item9:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -357,7 +357,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item10:
+            case ItemStyle.item10:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -367,7 +367,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item11:
+            case ItemStyle.item11:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
@@ -377,7 +377,7 @@ public class ItemGet : MonoBehaviour
                 Destroy(gameObject);
                 G_V_C.skillTime = G_V_C.skillTime + 10;
                 break;
-            case ItemGet.ItemStyle.item12:
+            case ItemStyle.item12:
                 if (G_V_C.isSound)
                 {
                     AudioSource.PlayClipAtPoint(soundGetWeapon, transform.position);
