@@ -39,10 +39,10 @@ public class SKill02 : MonoBehaviour
             float xr1 = transform.position.x - num;
             GameObject go = Instantiate(skillGameObj, new Vector3(xr,
                 transform.position.y, 0),
-                Quaternion.identity) as GameObject;
+                Quaternion.identity);
             GameObject bt = Instantiate(skillGameObj, new Vector3(xr1,
                 transform.position.y, 0),
-                Quaternion.identity) as GameObject;
+                Quaternion.identity);
 
             timer = 0;
             num *= -1;

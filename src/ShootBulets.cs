@@ -164,7 +164,7 @@ public class ShootBulets : MonoBehaviour
         Instantiate(bullets[bulletId],
                 transform.position,
                 Quaternion.Euler(transform.eulerAngles));
-        GameObject go=Instantiate(fireDonghua[fireDonghuaId], transform.position, Quaternion.identity) as GameObject;
+        GameObject go=Instantiate(fireDonghua[fireDonghuaId], transform.position, Quaternion.identity);
      
         // Parented to the ship so the muzzle effect moves with it.
         if(G_V_C.gameObjCharacter)

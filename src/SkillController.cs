@@ -116,7 +116,7 @@ public class SkillController : MonoBehaviour
         {
             // Level n uses skillsObj[n-1]. Level 0 never reaches here because of the check in
             // Update.
-            GameObject go = Instantiate(skillsObj[G_V_C.equiment2Lv - 1], transform.position, Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(skillsObj[G_V_C.equiment2Lv - 1], transform.position, Quaternion.identity);
             // These levels' skills follow the ship. Others stay where they spawned.
             if (G_V_C.equiment2Lv == 1 || G_V_C.equiment2Lv == 4 || G_V_C.equiment2Lv == 7 || G_V_C.equiment2Lv == 11 || G_V_C.equiment2Lv == 12)
             {

@@ -50,7 +50,7 @@ public class XRaycastshoot : MonoBehaviour
                     hit.collider.GetComponent<UnitStateProperty>().hp =
                      hit.collider.GetComponent<UnitStateProperty>().hp - attackTotal;
 
-                    GameObject go = Instantiate(baozhaObj, new Vector3(transform.position.x, hit.transform.position.y, 0), Quaternion.identity) as GameObject;
+                    GameObject go = Instantiate(baozhaObj, new Vector3(transform.position.x, hit.transform.position.y, 0), Quaternion.identity);
                     go.transform.localScale = new Vector3(2 + G_V_C.equiment1Lv * 0.5f , 2 + G_V_C.equiment1Lv * 0.5f , 1);
                     Destroy(go, 0.04f);
                 }
