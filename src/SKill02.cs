@@ -32,21 +32,18 @@ public class SKill02 : MonoBehaviour
         if (timer != 0 && timer >= timeAv)
         {
 
-            float num=Random.Range(0,1.6f);
-            float num1 = Random.Range(-1.6f, -0);
+            float offset=Random.Range(0,1.6f);
 
-            float xr = transform.position.x + num;
-            float xr1 = transform.position.x - num;
-            GameObject go = Instantiate(skillGameObj, new Vector3(xr,
+            float xRight = transform.position.x + offset;
+            float xLeft = transform.position.x - offset;
+            Instantiate(skillGameObj, new Vector3(xRight,
                 transform.position.y, 0),
                 Quaternion.identity);
-            GameObject bt = Instantiate(skillGameObj, new Vector3(xr1,
+            Instantiate(skillGameObj, new Vector3(xLeft,
                 transform.position.y, 0),
                 Quaternion.identity);
 
             timer = 0;
-            num *= -1;
-            num1 *= -1;
        
         }
         
