@@ -8,8 +8,8 @@ public class ShootBulets : MonoBehaviour
 {
     [Tooltip("不勾选会被设置的，勾选后可根据子弹自己设置大小")]
     public bool issizeSet = false;
-    float timer1;
-    float timer2;
+    float holdTimer;
+    float shotTimer;
     public GameObject[] bullets;
     int bulletId;
 
@@ -119,19 +119,19 @@ public class ShootBulets : MonoBehaviour
         }
 
         isShooting = G_V_C.isShoot;
-        timer1 = timer1 + Time.deltaTime;
-        // timer2 counts down to the next shot. timer1 measures the hold and resets on release, so
-        // every new press waits delay again.
-        timer2 = timer2 - Time.deltaTime;
-        if (timer1 > delay && (timer2) <= 0 && isShooting)
+        holdTimer = holdTimer + Time.deltaTime;
+        // shotTimer counts down to the next shot. holdTimer measures the hold and resets on release,
+        // so every new press waits delay again.
+        shotTimer = shotTimer - Time.deltaTime;
+        if (holdTimer > delay && shotTimer <= 0 && isShooting)
         {
             shootsOne();
-            timer2 = rate;
+            shotTimer = rate;
         }
 
         if (!isShooting)
         {
-            timer1 = 0;
+            holdTimer = 0;
         }
 
         if (G_V_C.characterId == 0 || G_V_C.characterId == 2 || G_V_C.characterId == 3 ||
