@@ -21,8 +21,8 @@ public class PlayerController : MonoBehaviour
 
     private bool isMouseDown;
 
-    private Vector3 intPosition;  //鼠标第一次点击的点
-    private Vector3 intPlanePosition; //鼠标第一次点击飞机的点
+    private Vector3 initPosition;  //鼠标第一次点击的点
+    private Vector3 initPlanePosition; //鼠标第一次点击飞机的点
     private Vector3 lastPosition ;   //后一次鼠标点击的点（移动位置）
     private Vector3 lastPlanePosition;//飞机最后的点
     public bool _consolePlane;
@@ -33,7 +33,7 @@ public class PlayerController : MonoBehaviour
     public AudioClip noBoomSound;
     float timerBombCD;
 
-    private float t1, t2;
+    private float lastPressTime, pressTime;
     GameObject cameraObj;
     public GameObject baohu;
     public float offSetLvl = 1f;
@@ -140,16 +140,16 @@ public class PlayerController : MonoBehaviour
 
         if (Input.GetMouseButtonDown(0) && G_V_C.isBoom)
         {
-            t2 = Time.realtimeSinceStartup;
+            pressTime = Time.realtimeSinceStartup;
             // Two presses under 0.2 s apart count as a double tap. timerBombCD blocks another bomb
             // for 1 s after one fires.
-            if (t2 - t1 < 0.2f && timerBombCD == 0)
+            if (pressTime - lastPressTime < 0.2f && timerBombCD == 0)
             {
                 Debug.Log("双击放炸弹");
                 Boom();
                 StartCoroutine(BombCD());
             }
-            t1 = t2;
+            lastPressTime = pressTime;
         }
 
 
@@ -175,9 +175,9 @@ public class PlayerController : MonoBehaviour
         {
             isMouseDown = true;
             //计算鼠标第一次点击的点
-            intPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);//鼠标位置
+            initPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);//鼠标位置
             //计算出第一次鼠标点击飞机的点
-            intPlanePosition = this.transform.position;
+            initPlanePosition = this.transform.position;
             G_V_C.isShoot = true;
         }
 
@@ -192,10 +192,10 @@ public class PlayerController : MonoBehaviour
         {
             //计算后一次鼠标点击的点
             lastPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            Vector3 dis = lastPosition - intPosition;//后一次鼠标点击的点减去第一次点击的点=鼠标移动的位置
+            Vector3 dis = lastPosition - initPosition;//后一次鼠标点击的点减去第一次点击的点=鼠标移动的位置
             // Target is the ship position at press plus drag times sensitivity, e.g. a 2-unit drag
             // at 1.5 moves the target 3 units. MoveTowards caps each step at speed per second.
-            lastPlanePosition = intPlanePosition + (dis * offSetLvl);
+            lastPlanePosition = initPlanePosition + (dis * offSetLvl);
            transform.position = Vector3.MoveTowards(transform.position, lastPlanePosition, speed * Time.deltaTime);
 
             // Camera eases toward 20% of the target's x at a fifth of ship speed and is then held
