@@ -198,56 +198,56 @@ public class ItemGet : MonoBehaviour
                 break;
 
             case ItemStyle.randomItem:
-                // The int overload of Random.Range excludes the upper bound, so num is 1 to 12
-                // inclusive.
-                int num = UnityEngine.Random.Range(1, 13);
+                // The int overload of Random.Range excludes the upper bound, so weaponId is 1 to
+                // 12 inclusive.
+                int weaponId = UnityEngine.Random.Range(1, 13);
                 // Each number maps to the same fire rate as the matching itemN case, so a random
                 // pickup behaves like that fixed weapon.
-                if (num == 1)
+                if (weaponId == 1)
                 {
                     G_V_C.skillRate = 4;
                 }
-                if (num == 2)
+                if (weaponId == 2)
                 {
                     G_V_C.skillRate = 4;
                 }
-                if (num == 3)
+                if (weaponId == 3)
                 {
                     G_V_C.skillRate = 6;
                 }
-                if (num == 4)
+                if (weaponId == 4)
                 {
                     G_V_C.skillRate = 3;
                 }
-                if (num == 5)
+                if (weaponId == 5)
                 {
                     G_V_C.skillRate=1;
                 }
-                if (num == 6)
+                if (weaponId == 6)
                 {
                     G_V_C.skillRate = 4;
                 }
-                if (num == 7)
+                if (weaponId == 7)
                 {
                     G_V_C.skillRate = 7;
                 }
-                if (num == 8)
+                if (weaponId == 8)
                 {
                     G_V_C.skillRate =2;
                 }
-                if (num == 9)
+                if (weaponId == 9)
                 {
                     G_V_C.skillRate = 3.5f;
                 }
-                if (num == 10)
+                if (weaponId == 10)
                 {
                     G_V_C.skillRate = 0.7f;
                 }
-                if (num == 11)
+                if (weaponId == 11)
                 {
                     G_V_C.skillRate = 5;
                 }
-                if (num == 12)
+                if (weaponId == 12)
                 {
                     G_V_C.skillRate = 5;
                 }
@@ -258,8 +258,8 @@ public class ItemGet : MonoBehaviour
                 // A random weapon adds 10 seconds of skill time, the same as the fixed weapon
                 // pickups.
                 G_V_C.skillTime = G_V_C.skillTime + 10;
-                // num also becomes the special-weapon id, so the id and skillRate stay matched.
-                G_V_C.equiment2Lv = num;
+                // weaponId also becomes the special-weapon level, so it and skillRate stay matched.
+                G_V_C.equiment2Lv = weaponId;
                 Destroy(gameObject);
                 break;
 

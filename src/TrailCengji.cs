@@ -10,19 +10,19 @@ public class TrailCengji : MonoBehaviour
         // renderer. This runs once, so children added later are not covered.
         if (isUI)
         {
-            Canvas layer = this.GetComponent<Canvas>();
-            if (layer == null)
+            Canvas canvas = this.GetComponent<Canvas>();
+            if (canvas == null)
             {
-                layer = this.gameObject.AddComponent<Canvas>();
+                canvas = this.gameObject.AddComponent<Canvas>();
 
             }
-            layer.overrideSorting = true;
-            layer.sortingOrder = order;
+            canvas.overrideSorting = true;
+            canvas.sortingOrder = order;
         }
         else
         {
-          Renderer[] ers =  this.GetComponentsInChildren<Renderer>();
-            foreach(Renderer r in ers)
+          Renderer[] renderers =  this.GetComponentsInChildren<Renderer>();
+            foreach(Renderer r in renderers)
             {
                 r.sortingOrder = order;
             }

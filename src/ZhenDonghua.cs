@@ -46,10 +46,10 @@ public class ZhenDonghua : MonoBehaviour
 
             // Frame is elapsed × fcp, wrapped by the sprite count. At fcp 10, 0.35 s shows frame
             // 3.
-            int id = (int)(timer / (1.0f / fcp));
+            int frame = (int)(timer / (1.0f / fcp));
 
-            int idNumber = id % spriteZhen.Length;
-            rDonghua.sprite = spriteZhen[idNumber];
+            int frameIndex = frame % spriteZhen.Length;
+            rDonghua.sprite = spriteZhen[frameIndex];
         }
         // timer advances only while donghua is on, so pausing the animation also pauses the
         // lifetime.
