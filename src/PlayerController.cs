@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Create Boundary
+/// The area that holds the ship once its intro flight is over.
 /// </summary>
 [System.Serializable]
 public class Boundary

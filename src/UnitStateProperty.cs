@@ -151,7 +151,7 @@ public class UnitStateProperty : MonoBehaviour
                 }
             }
 
-            // Score × (1 + 0.2 × (scoreLv − 1)), truncated. E.g. scoreLv 3 turns 10 into 12.
+            // Score × (1 + 0.2 × (scoreLv − 1)), truncated. E.g. scoreLv 3 turns 10 into 14.
             G_V_C.surScore += (int)(score * (1 + ( G_V_C.scoreLv - 1) * 0.2f));
             if (isBoss)
             {
